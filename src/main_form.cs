@@ -5,6 +5,125 @@ using System.Windows.Forms;
 
 namespace Scrabble_Blast_Solver
 {
+    class main_form : Form
+    {
+        private const int ROWS = 7, COLS = 7;
+
+        internal TextBox[] tb1d = new TextBox[ROWS * COLS];
+        internal TextBox[,] tb2d = new TextBox[ROWS, COLS];
+        internal bool[,] bomb = new bool[ROWS, COLS];
+        internal ListBox word_list = new ListBox();
+        internal List<FoundWord> found = new List<FoundWord>();
+        private Board board;
+        private Solver solver;
+
+        public main_form(Solver _solver)
+        {
+            solver = _solver;
+            Text = "Word grid solver";
+            ClientSize = new Size(420, 270);
+            for (int r = 0; r < ROWS; r++)
+            {
+                for (int c = 0; c < COLS; c++)
+                {
+                    int row = r, col = c;
+                    TextBox box = new TextBox { MaxLength = 1, Width = 26, Location = new Point(10 + 30 * c, 10 + 30 * r) };
+                    box.DoubleClick += (s, e) => toggle_bomb(row, col);
+                    tb1d[r * COLS + c] = tb2d[r, c] = box;
+                    Controls.Add(box);
+                }
+            }
+            board = new Board(tb1d, tb2d, ROWS, COLS);
+            word_list.SetBounds(230, 10, 180, 210);
+            word_list.SelectedIndexChanged += (s, e) => show_word();
+            Controls.Add(word_list);
+            add_button("Solve", 10, solve);
+            add_button("Play", 90, play);
+            add_button("Clear", 170, clear);
+            redraw();
+        }
+
+        private void add_button(string text, int x, Action click)
+        {
+            Button button = new Button { Text = text, Location = new Point(x, 230) };
+            button.Click += (s, e) => click();
+            Controls.Add(button);
+        }
+
+        /// <summary>
+        /// Default colours, then the bomb colours over them.
+        /// </summary>
+        private void redraw()
+        {
+            board.set_colors(Color.White, Color.Black);
+            board.draw_bombs(ref bomb, Color.DarkRed, Color.White);
+        }
+
+        internal void toggle_bomb(int row, int col)
+        {
+            bomb[row, col] = !bomb[row, col];
+            redraw();
+        }
+
+        internal void solve()
+        {
+            if (board.has_empty_boxes())
+            {
+                MessageBox.Show("Every box needs a letter.");
+                return;
+            }
+            Char[,] letters = new Char[ROWS, COLS];
+            board.read(ref letters);
+            found = solver.solve(ref letters, ref bomb);
+            word_list.Items.Clear();
+            foreach (FoundWord word in found)
+            {
+                word_list.Items.Add(word.word + " " + word.score);
+            }
+        }
+
+        private void show_word()
+        {
+            redraw();
+            if (word_list.SelectedIndex >= 0)
+            {
+                Path path = found[word_list.SelectedIndex].path;
+                board.highlight_path(ref path, Color.Yellow, Color.Green, Color.Black);
+            }
+        }
+
+        internal void play()
+        {
+            if (word_list.SelectedIndex < 0)
+            {
+                return;
+            }
+            foreach (Coord coord in found[word_list.SelectedIndex].path)
+            {
+                board.clear(coord.row, coord.col);
+            }
+            board.shift_down();
+            reset();
+        }
+
+        internal void clear()
+        {
+            board.clear_all();
+            reset();
+        }
+
+        /// <summary>
+        /// Removes every bomb mark and found word, and puts the default colours back.
+        /// </summary>
+        private void reset()
+        {
+            bomb = new bool[ROWS, COLS];
+            word_list.Items.Clear();
+            found.Clear();
+            redraw();
+        }
+    }
+
     class FoundWord
     {
         public string word;
@@ -102,21 +221,20 @@ namespace Scrabble_Blast_Solver
 
         public void highlight_path(ref Path path, Color start_color, Color end_color, Color fore_color)
         {
-            // Tile i of the path gets colour start + (end - start) / Count * i, so the first tile
-            // always gets start_color exactly.
+            // Tile i of the path gets colour start + (end - start) * i / steps, so the first tile
+            // gets start_color and the last end_color exactly; a one-tile path takes one step.
+            int steps = Math.Max(path.Count - 1, 1);
             for (int i = 0; i < path.Count; i++)
             {
                 int r = end_color.R - start_color.R;
-                // Integer division runs first, so the step is truncated before scaling; with a red
-                // difference of 100 over 3 tiles the step is 33, giving 0, 33, 66, and the last
-                // tile never reaches end_color.
-                int red = start_color.R + r / path.Count * i;
+                // Scaling runs before the division, so no step is truncated on its own.
+                int red = start_color.R + r * i / steps;
 
                 int g = end_color.G - start_color.G;
-                int green = start_color.G + g / path.Count * i;
+                int green = start_color.G + g * i / steps;
 
                 int b = end_color.B - start_color.B;
-                int blue = start_color.B + b / path.Count * i;
+                int blue = start_color.B + b * i / steps;
 
                 textBox2d[path[i].row, path[i].col].BackColor = Color.FromArgb(red, green, blue);
                 textBox2d[path[i].row, path[i].col].ForeColor = fore_color;
