@@ -168,7 +168,7 @@ namespace Scrabble_Blast_Solver
                 {
                     // Only the first character of each box is kept, lowercased. An empty box
                     // throws here, so callers should check has_empty_boxes first.
-                    board[r, c] = textBox2d[r, c].Text.ToString().ToLower()[0];
+                    board[r, c] = textBox2d[r, c].Text.ToLower()[0];
                 }
             }
         }
@@ -210,7 +210,7 @@ namespace Scrabble_Blast_Solver
                 for (int j = 0; j < BOARD_COLS; j++)
                 {
                     // Bomb tiles are recoloured, and other tiles keep their colours.
-                    if (bomb[i, j] == true)
+                    if (bomb[i, j])
                     {
                         textBox2d[i, j].BackColor = back_color;
                         textBox2d[i, j].ForeColor = fore_color;
